@@ -12,6 +12,7 @@ public class MainMenuClickListeners : MonoBehaviour {
 	
 	void Start () {
 		// A Unity Ads ad is shown every time this scene starts.
+		AdNetworkID_Android.LoadAdNetworks();
 		Advertisement.Show();
 		
 		Sound.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(SoundClickListener); 
