@@ -10,13 +10,13 @@ public class JobTests : GameTest
     {
         Host.Start();
         Assert.Contains("LoadAdNetworks called\nad: Unity Ads\naudio: play Music (loop)", Output);
-        Run("tap Sound");
+        Run("tap Sound", "tap RateUs");
         Assert.False(StaticVariables.soundsEnabled);
         Assert.Equal("SoundOff", Obj("Sound").GetComponent<SpriteRenderer>().sprite.name);
-        Assert.EndsWith("audio: stop\n", Output);
-        Run("tap Sound", "tap RateUs");
+        Assert.EndsWith("audio: stop\nopen url: https://play.google.com/store/apps/details?id=com.example.pony.horse.simulator.kids\n", Output);
+        Run("tap Sound");
         Assert.Equal("Sound", Obj("Sound").GetComponent<SpriteRenderer>().sprite.name);
-        Assert.Contains("audio: play Music (loop)\naudio: sound Click\nopen url: https://play.google.com/", Output);
+        Assert.EndsWith("audio: play Music (loop)\n", Output);
         Run("key escape");
         Assert.True(Engine.QuitRequested);
         Run("tap Play");
