@@ -53,7 +53,8 @@ namespace UnityEngine
         /// <summary>
         /// Runs one frame: Start, trigger entries, the mouse messages given (only through an active
         /// object's enabled collider), Update, Invoke timers and coroutines, animation, LateUpdate;
-        /// then this frame's input ends, destroyed objects go and a requested level loads.
+        /// then this frame's input ends, destroyed objects go and a requested level loads and runs
+        /// its first frame, as Unity shows a scene before input can reach it.
         /// </summary>
         public static void Frame(params (GameObject target, string message)[] mouse)
         {
@@ -75,6 +76,7 @@ namespace UnityEngine
                 int index = pendingLevel;
                 pendingLevel = -1;
                 Load(index);
+                Frame();
             }
         }
 
