@@ -12,8 +12,8 @@ namespace UnityEngine
         public static float deltaTime = 1f / 60;
     }
 
-    public enum KeyCode { Space, Escape }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { Escape }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
     public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 
     public struct Touch
