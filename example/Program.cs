@@ -59,10 +59,14 @@ public static class Host
         for (int i = 0; i < count && !Engine.QuitRequested; i++) Engine.Frame();
     }
 
-    /// <summary>Touch and mouse messages go to the object of that name, an active one first.</summary>
+    /// <summary>The object of that name, an active one first.</summary>
+    public static GameObject Find(string name) =>
+        Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
+
+    /// <summary>Touch and mouse messages go to the object that Find gives.</summary>
     static void Mouse(string name, params string[] messages)
     {
-        var target = Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
+        var target = Find(name);
         if (target == null) Console.WriteLine("no object " + name);
         Engine.Frame(target == null ? new (GameObject, string)[0] : messages.Select(m => (target, m)).ToArray());
     }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -37,8 +36,7 @@ public abstract class GameTest : IDisposable
         foreach (var command in commands) Host.Command(command);
     }
 
-    protected static GameObject Obj(string name) =>
-        Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
+    protected static GameObject Obj(string name) => Host.Find(name);
 
     protected static MainScript Main => Obj("MainScript").GetComponent<MainScript>();
 
