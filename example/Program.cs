@@ -32,6 +32,7 @@ public static class Host
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float Number(int i) => float.Parse(words[i], CultureInfo.InvariantCulture);
+        int FingerId(int i) => words.Length > i ? (int)Number(i) : 0;
         switch (words.FirstOrDefault())
         {
             case null: return true;
@@ -39,9 +40,9 @@ public static class Host
             case "down": Mouse(words[1], "OnMouseDown"); break;
             case "up": Mouse(words[1], "OnMouseUp"); break;
             case "key": Input.keysDown.Add(words[1]); Engine.Frame(); break;
-            case "touch": Finger(Number(1), Number(2), TouchPhase.Began); break;
-            case "move": Finger(Number(1), Number(2), TouchPhase.Moved); break;
-            case "lift": Finger(Input.touches.FirstOrDefault().position.x, Input.touches.FirstOrDefault().position.y, TouchPhase.Ended); break;
+            case "touch": Finger(FingerId(3), new Vector2(Number(1), Number(2)), TouchPhase.Began); break;
+            case "move": Finger(FingerId(3), new Vector2(Number(1), Number(2)), TouchPhase.Moved); break;
+            case "lift": Finger(FingerId(1), null, TouchPhase.Ended); break;
             case "press": Input.mouseDown = true; goto case "drag";
             case "drag": Input.mousePosition = new Vector3(Number(1), Number(2), 0); Engine.Frame(); break;
             case "release": Input.mouseUp = true; Engine.Frame(); break;
@@ -71,14 +72,16 @@ public static class Host
         Engine.Frame(target == null ? new (GameObject, string)[0] : messages.Select(m => (target, m)).ToArray());
     }
 
-    /// <summary>Finger 0 at (x, y) in this phase, its delta taken from where it was.</summary>
-    static void Finger(float x, float y, TouchPhase phase)
+    /// <summary>That finger at the point (where it was, if none) in this phase, its delta taken from where it was.</summary>
+    static void Finger(int id, Vector2? at, TouchPhase phase)
     {
-        var from = phase == TouchPhase.Began ? new Vector2(x, y) : Input.touches.FirstOrDefault().position;
-        if (phase == TouchPhase.Began || Input.touches.Count > 0)
+        int i = Input.touches.FindIndex(t => t.fingerId == id);
+        if (i >= 0 || phase == TouchPhase.Began)
         {
-            Input.touches.Clear();
-            Input.touches.Add(new Touch { position = new Vector2(x, y), deltaPosition = new Vector2(x - from.x, y - from.y), phase = phase });
+            var from = i < 0 || phase == TouchPhase.Began ? at.Value : Input.touches[i].position;
+            var to = at ?? from;
+            var touch = new Touch { fingerId = id, position = to, deltaPosition = new Vector2(to.x - from.x, to.y - from.y), phase = phase };
+            if (i < 0) Input.touches.Add(touch); else Input.touches[i] = touch;
         }
         Engine.Frame();
     }
