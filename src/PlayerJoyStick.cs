@@ -50,7 +50,7 @@ public class PlayerJoyStick : MonoBehaviour
 		}
 		if (!StaticVariables.game_Pause)
         {
-            // New touches are only searched while nothing is held. The index of the first touch
+            // New touches are only searched while nothing is held. The finger of the first touch
             // that hits the texture is stored.
             if (Input.touchCount > 0 && !isJoyStickTouched)
             {
@@ -62,7 +62,7 @@ public class PlayerJoyStick : MonoBehaviour
                         {
                             isJoyStickTouched = true;
                             StaticVariables.isTouch = true;
-                            touchToWatch = i;
+                            touchToWatch = Input.GetTouch(i).fingerId;
                             break;
                         }
                     }
@@ -97,9 +97,16 @@ public class PlayerJoyStick : MonoBehaviour
     Vector3 moveJoyStick()
     {
         // Dividing by the screen size turns pixels into 0..1 viewport units, the same space as the
-        // texture position. For example, x = 480 on a 960-wide screen gives 0.5.
-        float TouchedOnGuiTextureX = (Input.GetTouch(touchToWatch).position.x / Screen.width);
-        float TouchedOnGuiTextureY = (Input.GetTouch(touchToWatch).position.y / Screen.height);
+        // texture position. For example, x = 480 on a 960-wide screen gives 0.5. The watched touch
+        // is found by its finger, as its index drops when an earlier finger lifts.
+        Touch watched = Input.GetTouch(0);
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            if (Input.GetTouch(i).fingerId == touchToWatch)
+                watched = Input.GetTouch(i);
+        }
+        float TouchedOnGuiTextureX = (watched.position.x / Screen.width);
+        float TouchedOnGuiTextureY = (watched.position.y / Screen.height);
         // The knob offset is clamped to a circle of radius maxJoyDelta. With radius 0.05, an
         // offset of (0.06, 0.08) becomes (0.03, 0.04).
         Vector3 newPos = Vector3.ClampMagnitude(new Vector3(TouchedOnGuiTextureX - joystickOrigionalpos.x, TouchedOnGuiTextureY - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;

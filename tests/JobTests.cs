@@ -175,6 +175,9 @@ public class JobTests : GameTest
         Assert.Equal(0.2f, Obj("JoyStick").transform.position.y, 3);
         Assert.True(Obj("Pony").animation.IsPlaying("Idle"));
         Assert.False(StaticVariables.isHorseMoving);
+        // The second finger holds the joystick while the first lifts.
+        Run("touch 600 300 0", "touch 150 100 1", "move 150 200 1", "lift 0", "frames 1");
+        Assert.Equal(0.3f, Obj("JoyStick").transform.position.y, 3);
     }
 
     [Fact]
