@@ -74,6 +74,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
                         isJoyStickTouched = false;
                         joyTrans.position = joystickOrigionalpos;
                         fingerId = -1;
+                        StaticVariables.isHorseMoving = false;
                         runIdleAnim();
                     }
                 }

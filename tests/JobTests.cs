@@ -198,6 +198,7 @@ public class JobTests : GameTest
         Run("lift");
         Assert.Equal(0.2f, Obj("JoyStick").transform.position.y, 3);
         Assert.True(Obj("Pony").animation.IsPlaying("Idle"));
+        Assert.False(StaticVariables.isHorseMoving);
     }
 
     [Fact]
