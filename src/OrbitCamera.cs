@@ -68,11 +68,12 @@ public class OrbitCamera : MonoBehaviour
                     // with xSpeed 60 adds 12 degrees of yaw.
                     x += touch.deltaPosition.x * xSpeed * 0.02f;
                     y -= touch.deltaPosition.y * ySpeed * 0.02f;
+                    y = ClampAngle(y, yMinLimit, yMaxLimit);
                 }
             }
             
             // SmoothDamp eases toward the target angles over roughly smoothTime seconds. The pitch
-            // clamp is applied after smoothing.
+            // is clamped as it is dragged and again after smoothing.
             xSmooth = Mathf.SmoothDamp(xSmooth, x, ref xVelocity, smoothTime);
             ySmooth = Mathf.SmoothDamp(ySmooth, y, ref yVelocity, smoothTime);
             ySmooth = ClampAngle(ySmooth, yMinLimit, yMaxLimit);

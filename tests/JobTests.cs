@@ -229,6 +229,9 @@ public class JobTests : GameTest
         Run("wait 2");
         Assert.Equal(60, camera.transform.eulerAngles.y, 0);
         Assert.Equal(10, Vector3.Distance(camera.transform.position, Obj("PonyPivot").transform.position), 1);
+        // A drag far past the pitch limit, then back by 30 degrees.
+        Run("move 650 0", "move 650 50", "wait 2");
+        Assert.Equal(50, camera.transform.eulerAngles.x, 0);
     }
 
     [Fact]
