@@ -247,6 +247,7 @@ public class LevelClickListeners : MonoBehaviour
 		if (count < 10)
 			return;
 
+		PlayerPrefs.SetInt("SelectedLevel", 10);
 		Application.LoadLevel("Level10");
 	}
 

@@ -19,7 +19,6 @@ public class RuleTests : GameTest
     public void AWinNeverLowersProgressNorStoresBeyondTen(int level, int unlocked, int expected)
     {
         PlayerPrefs.SetInt("UnlockedLevels", unlocked);
-        PlayerPrefs.SetInt("SelectedLevel", level);
         StartLevel(level);
         StaticVariables.CarrotCountPony = Main.NoofCarrotsPony;
         StaticVariables.CarrotCountHorse = Main.NoofCarrotsHorse;
