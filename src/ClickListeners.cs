@@ -26,7 +26,7 @@ public class ClickListeners : MonoBehaviour {
     void Start () {
 
         controller = transform.GetComponent<CharacterController>();
-        JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event += JumButtonClickListener;
+        JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event += JumpButtonClickListener;
         Pause.GetComponent<DialogButton>().TouchDown_Click_Event += PauseClickListener;
         Pause.GetComponent<DialogButton>().TouchUp_Click_Event += PauseUpClickListener;
 
@@ -54,7 +54,7 @@ public class ClickListeners : MonoBehaviour {
         isjumped = false;
     }
 
-    public void  JumButtonClickListener(GameObject Sender){
+    public void  JumpButtonClickListener(GameObject Sender){
 
         // Taps are ignored unless the horse is moving, not in its stand animation and not paused.
         if (!StaticVariables.isStandAnimRunning && StaticVariables.isHorseMoving && !StaticVariables.game_Pause)
@@ -101,7 +101,7 @@ public class ClickListeners : MonoBehaviour {
                 isjumped = true;
 
             }
-            JumButtonClickListener(JumpButton);
+            JumpButtonClickListener(JumpButton);
             isJoyStickTouched = true;
         }
 

@@ -27,7 +27,7 @@ public class ClickListenersHorse : MonoBehaviour {
 	void Start () {
 		
 		controller = transform.GetComponent<CharacterController>();
-		JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event += JumButtonClickListener;
+		JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event += JumpButtonClickListener;
 		Pause.GetComponent<DialogButton>().TouchDown_Click_Event += PauseClickListener;
 		Pause.GetComponent<DialogButton>().TouchUp_Click_Event += PauseUpClickListener;
 
@@ -53,7 +53,7 @@ public class ClickListenersHorse : MonoBehaviour {
 		isjumped = false;
 	}
 	
-	public void  JumButtonClickListener(GameObject Sender){
+	public void  JumpButtonClickListener(GameObject Sender){
 		
 		if (!StaticVariables.isStandAnimRunning && StaticVariables.isHorseMoving && !StaticVariables.game_Pause)
 		{
@@ -98,7 +98,7 @@ public class ClickListenersHorse : MonoBehaviour {
 				isjumped = true;
 				
 			}
-			JumButtonClickListener(JumpButton);
+			JumpButtonClickListener(JumpButton);
 			isJoyStickTouched = true;
 		}
 		
@@ -123,20 +123,20 @@ public class ClickListenersHorse : MonoBehaviour {
 	
 	void Awake()
 	{
-		GameObject ponyMesh = transform.GetChild(0).gameObject;
+		GameObject horseMesh = transform.GetChild(0).gameObject;
 		// HorseId 1 to 3 load horseTexture_00 to _02, one below the id; other values keep the
 		// material's own texture.
 		if (StaticVariables.HorseId == 1)
 		{
-			ponyMesh.transform.renderer.material.mainTexture = (Texture)Resources.Load("horseTexture_00", typeof(Texture));
+			horseMesh.transform.renderer.material.mainTexture = (Texture)Resources.Load("horseTexture_00", typeof(Texture));
 		}
 		if (StaticVariables.HorseId == 2)
 		{
-			ponyMesh.transform.renderer.material.mainTexture = (Texture)Resources.Load("horseTexture_01", typeof(Texture));
+			horseMesh.transform.renderer.material.mainTexture = (Texture)Resources.Load("horseTexture_01", typeof(Texture));
 		}
 		if (StaticVariables.HorseId == 3)
 		{
-			ponyMesh.transform.renderer.material.mainTexture = (Texture)Resources.Load("horseTexture_02", typeof(Texture));
+			horseMesh.transform.renderer.material.mainTexture = (Texture)Resources.Load("horseTexture_02", typeof(Texture));
 		}
 
 	}

@@ -17,12 +17,12 @@ public class HorseSelection : MonoBehaviour {
         // Each button plays the click on touch down and acts on touch up.
         Back.GetComponent<DialogButton>().TouchDown_Click_Event += BackClickListener;
         Back.GetComponent<DialogButton>().TouchUp_Click_Event += BackUpClickListener;
-        Select.GetComponent<DialogButton>().TouchDown_Click_Event += SelectUsClickListener;
-        Select.GetComponent<DialogButton>().TouchUp_Click_Event += SelectUsUpClickListener;
+        Select.GetComponent<DialogButton>().TouchDown_Click_Event += SelectClickListener;
+        Select.GetComponent<DialogButton>().TouchUp_Click_Event += SelectUpClickListener;
         Forward.GetComponent<DialogButton>().TouchDown_Click_Event += ForwardClickListener;
         Forward.GetComponent<DialogButton>().TouchUp_Click_Event += ForwardUpClickListener;
-        Backward.GetComponent<DialogButton>().TouchDown_Click_Event += BackwardUsClickListener;
-        Backward.GetComponent<DialogButton>().TouchUp_Click_Event += BackwardUsUpClickListener;
+        Backward.GetComponent<DialogButton>().TouchDown_Click_Event += BackwardClickListener;
+        Backward.GetComponent<DialogButton>().TouchUp_Click_Event += BackwardUpClickListener;
 
 		mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioScript> ();
 		mAudioScript.playMusic (-1);
@@ -46,14 +46,14 @@ public class HorseSelection : MonoBehaviour {
     }
 
 
-    void SelectUsClickListener(GameObject sender)
+    void SelectClickListener(GameObject sender)
     {
 
         mAudioScript.playButtonClickSound();
 
     }
 
-    void SelectUsUpClickListener(GameObject sender)
+    void SelectUpClickListener(GameObject sender)
     {
 
         
@@ -72,13 +72,13 @@ public class HorseSelection : MonoBehaviour {
         StaticVariables.HorseId++;
     }
 
-    void BackwardUsClickListener(GameObject sender)
+    void BackwardClickListener(GameObject sender)
     {
         mAudioScript.playButtonClickSound();
     }
 
 
-    void BackwardUsUpClickListener(GameObject sender)
+    void BackwardUpClickListener(GameObject sender)
     {
         StaticVariables.HorseId--;
       

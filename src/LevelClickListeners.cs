@@ -87,7 +87,7 @@ public class LevelClickListeners : MonoBehaviour
         mAudioScript.playMusic(-1);
     }
 
-    void AddClickListerToButton(GameObject button)
+    void AddClickListenerToButton(GameObject button)
     {
         int count = PlayerPrefs.GetInt("UnlockedLevels");
     }

@@ -44,10 +44,10 @@ public class MainScript : MonoBehaviour
         StaticVariables.reset();
         SwitchHorse.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(SwitchHorseUpClickListener);
 		// Horse input is switched off one second in, so the pony has control at the start.
-		Invoke("HorseClickListenerOf", 1.0f);
+		Invoke("HorseClickListenerOff", 1.0f);
 		
     }
-	void HorseClickListenerOf() {
+	void HorseClickListenerOff() {
 		Horse.GetComponent<ClickListenersHorse>().enabled = false;
 	}
 	void SwitchHorseUpClickListener(GameObject sender)
@@ -114,7 +114,7 @@ public class MainScript : MonoBehaviour
 			targetTime -= Time.deltaTime;
 		}
 		
-		string timerString = ToHourseMinutesSeconds(targetTime);
+		string timerString = ToHoursMinutesSeconds(targetTime);
 		TimeText.text = timerString;
 	
 		// A win needs both counts to match exactly. This branch runs every frame while that holds,
@@ -169,7 +169,7 @@ public class MainScript : MonoBehaviour
     /// Formats as "MM:SS"; for example, 125.7 gives "02:05". Hours are computed but never shown,
     /// and more than 99 minutes shows three digits.
     /// </summary>
-    string ToHourseMinutesSeconds(float seconds)
+    string ToHoursMinutesSeconds(float seconds)
     {
         var secs = seconds % 60;
         var mili = secs * 1000;

@@ -14,7 +14,7 @@ public class PlayerJoyStick : MonoBehaviour
 	private CharacterController  controller;
 	public GameObject MainCamera;
     private bool isMovingBackWard;
-    private Vector3 joystickOrigionalpos;
+    private Vector3 joystickOriginalPos;
     private Vector3 joyDelta;
     private Transform joyTrans;
     private bool isJoyStickTouched = false;
@@ -28,7 +28,7 @@ public class PlayerJoyStick : MonoBehaviour
 	void Start()
 	{
 		joyTrans = transform;
-		joystickOrigionalpos = transform.position;
+		joystickOriginalPos = transform.position;
 		AnimationClipsIdle = new string[]{"Idle","Idle","Idle","Idle","Idle","Idle"};
 		AnimationClipsWalk = new string[]{"Trot","Trot","Gallop"};
 
@@ -72,7 +72,7 @@ public class PlayerJoyStick : MonoBehaviour
             {
                 isJoyStickTouched = false;
                 StaticVariables.isTouch = false;
-                joyTrans.position = joystickOrigionalpos;
+                joyTrans.position = joystickOriginalPos;
                 touchToWatch = -1;
                 StaticVariables.isHorseMoving = false;
                 runIdleAnim();
@@ -87,7 +87,7 @@ public class PlayerJoyStick : MonoBehaviour
                 else
                 {
                     isJoyStickTouched = false;
-                    joyTrans.position = joystickOrigionalpos;
+                    joyTrans.position = joystickOriginalPos;
                     runIdleAnim();
                 }
             }
@@ -109,10 +109,10 @@ public class PlayerJoyStick : MonoBehaviour
         float TouchedOnGuiTextureY = (watched.position.y / Screen.height);
         // The knob offset is clamped to a circle of radius maxJoyDelta. With radius 0.05, an
         // offset of (0.06, 0.08) becomes (0.03, 0.04).
-        Vector3 newPos = Vector3.ClampMagnitude(new Vector3(TouchedOnGuiTextureX - joystickOrigionalpos.x, TouchedOnGuiTextureY - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
+        Vector3 newPos = Vector3.ClampMagnitude(new Vector3(TouchedOnGuiTextureX - joystickOriginalPos.x, TouchedOnGuiTextureY - joystickOriginalPos.y, 0), maxJoyDelta) + joystickOriginalPos;
         // x holds the negated vertical offset and z the horizontal offset. z drives turning.
-        joyDelta = new Vector3((-1) * (newPos.y - joystickOrigionalpos.y), 0, newPos.x - joystickOrigionalpos.x);
-        distanceSpeed = Vector3.Distance(newPos,joystickOrigionalpos);
+        joyDelta = new Vector3((-1) * (newPos.y - joystickOriginalPos.y), 0, newPos.x - joystickOriginalPos.x);
+        distanceSpeed = Vector3.Distance(newPos,joystickOriginalPos);
 		
         // This reads the knob position before the caller assigns newPos, so it uses last frame's
         // y.

@@ -14,7 +14,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 	private CharacterController  controller;
 	public GameObject MainCamera;
     public bool isMovingBackWard;
-    private Vector3 joystickOrigionalpos;
+    private Vector3 joystickOriginalPos;
     private Vector3 joyDelta;
     private Transform joyTrans;
 	private bool isJoyStickTouched = false;
@@ -31,7 +31,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
         // player must be assigned before Start, because it is read here.
         mClickListener = player.GetComponent<ClickListeners>();
         joyTrans = transform;
-        joystickOrigionalpos = transform.position;
+        joystickOriginalPos = transform.position;
 		AnimationClipsIdle = new string[]{"Idle","Idle","Idle","Idle","Idle","Idle"};
 		AnimationClipsWalk = new string[]{"Trot","Trot","Gallop"};
 	}
@@ -72,7 +72,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
                     if (Input.GetTouch(i).fingerId == fingerId)
                     {
                         isJoyStickTouched = false;
-                        joyTrans.position = joystickOrigionalpos;
+                        joyTrans.position = joystickOriginalPos;
                         fingerId = -1;
                         StaticVariables.isHorseMoving = false;
                         runIdleAnim();
@@ -97,7 +97,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
             else if (Input.GetMouseButtonUp(0))
             {
                 isJoyStickTouched = false;
-                joyTrans.position = joystickOrigionalpos;
+                joyTrans.position = joystickOriginalPos;
                 StaticVariables.isHorseMoving = false;
                 runIdleAnim();
             }
@@ -119,9 +119,9 @@ public class PlayerJoyStickMouse : MonoBehaviour
             TouchedOnGuiTextureX = (TouchPosition.x / Screen.width);
             TouchedOnGuiTextureY = (TouchPosition.y / Screen.height);
 		}
-        Vector3 newPos = Vector3.ClampMagnitude(new Vector3(TouchedOnGuiTextureX - joystickOrigionalpos.x, TouchedOnGuiTextureY - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
-        joyDelta = new Vector3((-1) * (newPos.y - joystickOrigionalpos.y), 0, newPos.x - joystickOrigionalpos.x);
-		distanceSpeed = Vector3.Distance(newPos,joystickOrigionalpos);
+        Vector3 newPos = Vector3.ClampMagnitude(new Vector3(TouchedOnGuiTextureX - joystickOriginalPos.x, TouchedOnGuiTextureY - joystickOriginalPos.y, 0), maxJoyDelta) + joystickOriginalPos;
+        joyDelta = new Vector3((-1) * (newPos.y - joystickOriginalPos.y), 0, newPos.x - joystickOriginalPos.x);
+		distanceSpeed = Vector3.Distance(newPos,joystickOriginalPos);
 		
 		if (joyTrans.position.y < 0.11)
 		{

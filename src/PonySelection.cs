@@ -14,12 +14,12 @@ public class PonySelection : MonoBehaviour {
 	void Start () {
 		Back.GetComponent<DialogButton>().TouchDown_Click_Event+=BackClickListener;
 		Back.GetComponent<DialogButton>().TouchUp_Click_Event+=BackUpClickListener;
-		Select.GetComponent<DialogButton>().TouchDown_Click_Event+=SelectUsClickListener;
-		Select.GetComponent<DialogButton>().TouchUp_Click_Event+=SelectUsUpClickListener;
+		Select.GetComponent<DialogButton>().TouchDown_Click_Event+=SelectClickListener;
+		Select.GetComponent<DialogButton>().TouchUp_Click_Event+=SelectUpClickListener;
 		Forward.GetComponent<DialogButton>().TouchDown_Click_Event+=ForwardClickListener;
 		Forward.GetComponent<DialogButton>().TouchUp_Click_Event+=ForwardUpClickListener;
-		Backward.GetComponent<DialogButton>().TouchDown_Click_Event+=BackwardUsClickListener;
-		Backward.GetComponent<DialogButton>().TouchUp_Click_Event+=BackwardUsUpClickListener;
+		Backward.GetComponent<DialogButton>().TouchDown_Click_Event+=BackwardClickListener;
+		Backward.GetComponent<DialogButton>().TouchUp_Click_Event+=BackwardUpClickListener;
 		// Needs an object named "HudCamera" carrying an AudioScript.
 		mAudioScript = GameObject.Find ("HudCamera").GetComponent<AudioScript> ();
 		mAudioScript.playMusic(-1);
@@ -33,11 +33,11 @@ public class PonySelection : MonoBehaviour {
 		
 		Application.LoadLevel("MainMenuScene");		
 	}
-	void SelectUsClickListener(GameObject sender)
+	void SelectClickListener(GameObject sender)
 	{
 		mAudioScript.playButtonClickSound ();
 	}
-	void SelectUsUpClickListener(GameObject sender)
+	void SelectUpClickListener(GameObject sender)
 	{
 		
 		// PonyId is static, so the choice carries into the next scene.
@@ -53,11 +53,11 @@ public class PonySelection : MonoBehaviour {
 		// and Backward at 1.
 		StaticVariables.PonyId++;		
 	}
-	void BackwardUsClickListener(GameObject sender)
+	void BackwardClickListener(GameObject sender)
 	{
 		mAudioScript.playButtonClickSound ();
 	}
-	void BackwardUsUpClickListener(GameObject sender)
+	void BackwardUpClickListener(GameObject sender)
 	{
 		StaticVariables.PonyId--;		
 	}
