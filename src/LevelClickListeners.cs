@@ -61,29 +61,29 @@ public class LevelClickListeners : MonoBehaviour
         // The scene must contain a HudCamera object that carries an AudioScript. Every click
         // handler below plays sound through it.
         mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioScript>();
-        Level1.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level1ClickListener);
-        Level1.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level1UpClickListener);
-        Level2.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level2ClickListener);
-        Level2.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level2UpClickListener);
-        Level3.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level3ClickListener);
-        Level3.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level3UpClickListener);
-        Level4.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level4ClickListener);
-        Level4.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level4UpClickListener);
-        Level5.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level5ClickListener);
-        Level5.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level5UpClickListener);
-        Level6.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level6ClickListener);
-        Level6.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level6UpClickListener);
-        Level7.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level7ClickListener);
-        Level7.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level7UpClickListener);
-        Level8.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level8ClickListener);
-        Level8.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level8UpClickListener);
-        Level9.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level9ClickListener);
-        Level9.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level9UpClickListener);
-		Level10.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Level10ClickListener);
-		Level10.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(Level10UpClickListener);
+        Level1.GetComponent<DialogButton>().TouchDown_Click_Event += Level1ClickListener;
+        Level1.GetComponent<DialogButton>().TouchUp_Click_Event += Level1UpClickListener;
+        Level2.GetComponent<DialogButton>().TouchDown_Click_Event += Level2ClickListener;
+        Level2.GetComponent<DialogButton>().TouchUp_Click_Event += Level2UpClickListener;
+        Level3.GetComponent<DialogButton>().TouchDown_Click_Event += Level3ClickListener;
+        Level3.GetComponent<DialogButton>().TouchUp_Click_Event += Level3UpClickListener;
+        Level4.GetComponent<DialogButton>().TouchDown_Click_Event += Level4ClickListener;
+        Level4.GetComponent<DialogButton>().TouchUp_Click_Event += Level4UpClickListener;
+        Level5.GetComponent<DialogButton>().TouchDown_Click_Event += Level5ClickListener;
+        Level5.GetComponent<DialogButton>().TouchUp_Click_Event += Level5UpClickListener;
+        Level6.GetComponent<DialogButton>().TouchDown_Click_Event += Level6ClickListener;
+        Level6.GetComponent<DialogButton>().TouchUp_Click_Event += Level6UpClickListener;
+        Level7.GetComponent<DialogButton>().TouchDown_Click_Event += Level7ClickListener;
+        Level7.GetComponent<DialogButton>().TouchUp_Click_Event += Level7UpClickListener;
+        Level8.GetComponent<DialogButton>().TouchDown_Click_Event += Level8ClickListener;
+        Level8.GetComponent<DialogButton>().TouchUp_Click_Event += Level8UpClickListener;
+        Level9.GetComponent<DialogButton>().TouchDown_Click_Event += Level9ClickListener;
+        Level9.GetComponent<DialogButton>().TouchUp_Click_Event += Level9UpClickListener;
+		Level10.GetComponent<DialogButton>().TouchDown_Click_Event += Level10ClickListener;
+		Level10.GetComponent<DialogButton>().TouchUp_Click_Event += Level10UpClickListener;
 
-        Back.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(BackClickListener);
-        Back.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(BackUpClickListener);
+        Back.GetComponent<DialogButton>().TouchDown_Click_Event += BackClickListener;
+        Back.GetComponent<DialogButton>().TouchUp_Click_Event += BackUpClickListener;
         mAudioScript.playMusic(-1);
     }
 

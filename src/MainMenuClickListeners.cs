@@ -15,11 +15,11 @@ public class MainMenuClickListeners : MonoBehaviour {
 		AdNetworkID_Android.LoadAdNetworks();
 		Advertisement.Show();
 		
-		Sound.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(SoundClickListener); 
-		Play.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(PlayClickListener); 
-		Play.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(PlayUpClickListener); 
-		RateUs.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(RateUsClickListener); 
-		RateUs.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(RateUsUpClickListener); 
+		Sound.GetComponent<DialogButton>().TouchDown_Click_Event += SoundClickListener; 
+		Play.GetComponent<DialogButton>().TouchDown_Click_Event += PlayClickListener; 
+		Play.GetComponent<DialogButton>().TouchUp_Click_Event += PlayUpClickListener; 
+		RateUs.GetComponent<DialogButton>().TouchDown_Click_Event += RateUsClickListener; 
+		RateUs.GetComponent<DialogButton>().TouchUp_Click_Event += RateUsUpClickListener; 
 		
 		mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioScript>();
 		mAudioScript.playMusic(-1);

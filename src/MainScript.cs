@@ -42,7 +42,7 @@ public class MainScript : MonoBehaviour
     {
         // Resets the shared counters before any Update reads them, including after a restart.
         StaticVariables.reset();
-        SwitchHorse.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(SwitchHorseUpClickListener);
+        SwitchHorse.GetComponent<DialogButton>().TouchUp_Click_Event += SwitchHorseUpClickListener;
 		// Horse input is switched off one second in, so the pony has control at the start.
 		Invoke("HorseClickListenerOff", 1.0f);
 		
@@ -166,18 +166,14 @@ public class MainScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Formats as "MM:SS"; for example, 125.7 gives "02:05". Hours are computed but never shown,
-    /// and more than 99 minutes shows three digits.
+    /// Formats as "MM:SS"; for example, 125.7 gives "02:05".
+    /// More than 99 minutes shows three digits.
     /// </summary>
     string ToHoursMinutesSeconds(float seconds)
     {
         var secs = seconds % 60;
-        var mili = secs * 1000;
-        mili = mili % 100;
         int theMinutes = (int)seconds / 60;
-        int theHours = theMinutes / 60;
-        string divider = " ";
-        divider = ":";
+        string divider = ":";
         return string.Format("{0}{1}{2}", ToDualDigit(theMinutes), divider, ToDualDigit((int)secs));
     }
 
@@ -187,12 +183,7 @@ public class MainScript : MonoBehaviour
     string ToMinutesSeconds(float seconds)
     {
         var secs = seconds % 60;
-        var mili = secs * 1000;
-        mili = mili % 100;
         int theMinutes = (int)seconds / 60;
-        int theHours = theMinutes / 60;
-        string divider = " ";
-        divider = ":";
         if (!ToDualDigit((int)secs).Equals("00"))
             return string.Format("{0}{1}{2}", ToDualDigit(theMinutes) + "Min, ", ToDualDigit((int)secs) + "Sec", "");
         else

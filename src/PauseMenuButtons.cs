@@ -18,20 +18,20 @@ public class PauseMenuButtons : MonoBehaviour
         mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioScript>();
         if(MainMenuButton != null)
         {
-            MainMenuButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(MainMenuClickListener);
-            MainMenuButton.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(MainMenuUpClickListener);
+            MainMenuButton.GetComponent<DialogButton>().TouchDown_Click_Event += MainMenuClickListener;
+            MainMenuButton.GetComponent<DialogButton>().TouchUp_Click_Event += MainMenuUpClickListener;
 
         }
         if (NotNowButton != null)
         {
-            NotNowButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(NotNowClickListener);
-            NotNowButton.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(NotNowUpClickListener);
+            NotNowButton.GetComponent<DialogButton>().TouchDown_Click_Event += NotNowClickListener;
+            NotNowButton.GetComponent<DialogButton>().TouchUp_Click_Event += NotNowUpClickListener;
 
         }
         if (Restart != null)
         {
-            Restart.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(RestartClickListener);
-            Restart.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(RestartUpClickListener);
+            Restart.GetComponent<DialogButton>().TouchDown_Click_Event += RestartClickListener;
+            Restart.GetComponent<DialogButton>().TouchUp_Click_Event += RestartUpClickListener;
         }
 
     }
