@@ -126,7 +126,7 @@ public class MainScript : MonoBehaviour
 		{			
 			int LastLevel = PlayerPrefs.GetInt("SelectedLevel") + 1;
 			int count = PlayerPrefs.GetInt("UnlockedLevels");
-			if (LastLevel <= 10 && count < LastLevel)
+			if (LastLevel <= StaticVariables.MaxLevels && count < LastLevel)
 			{				
 				PlayerPrefs.SetInt("UnlockedLevels", LastLevel);
 			}
